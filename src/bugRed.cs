@@ -1,0 +1,14 @@
+using UnityEngine;
+
+public class bugRed : bug
+{
+	/// <summary>
+	/// Sets the colour flag and animators before the base Start reads them.
+	/// </summary>
+	void Awake()
+	{
+		isRedBug = true;
+		animBody = transform.Find("body").GetComponent<Animator>();
+        animFace = transform.Find("face").GetComponent<Animator>();
+    }
+}

@@ -1,0 +1,52 @@
+using UnityEngine;
+using System.Collections;
+
+public class giftBox : MonoBehaviour {
+    public int life;
+    public GameObject prefPuff;
+    public string name;
+    int accessoriesAmount;
+
+  // Use this for initialization
+  void Start () {
+        // Caps the saved Aindex: once it reaches 29, opening more boxes unlocks nothing.
+        accessoriesAmount = 29;
+        // Sprite starts at zero scale so the spawnedBrick animation grows it in.
+        transform.Find("sprite").localScale = Vector3.zero;
+        transform.Find("sprite").GetComponent<Animation>().Play("spawnedBrick");
+        StartCoroutine(CoShakeVertical(2));
+        // Five bites open the box; only the bite that brings life to exactly zero triggers the
+        // effects.
+        life = 5;
+
+    }
+
+    IEnumerator CoShakeVertical(float time) {
+        yield return new WaitForSeconds(time);
+        transform.Find("sprite").GetComponent<Animation>().Play("shakeVertical");
+    }
+
+    public void Shrink(GameObject biter) {
+        life--;
+        if (life == 0) {
+
+            biter.GetComponent<mainPlayer>().anim.SetTrigger("isInLove");
+
+            Instantiate(prefPuff, transform.position, transform.rotation);
+            GameObject.Find("muerdeSound").GetComponent<AudioSource>().Play();
+            CheckUnlockables();
+            Destroy(gameObject);
+        }
+    }
+
+    void CheckUnlockables () {
+        // Aindex is 0 on a first session, so the first box unlocks index 1.
+        int tmp = PlayerPrefs.GetInt("Aindex");
+        if (tmp < accessoriesAmount) {
+            tmp++;
+            PlayerPrefs.SetInt("Aindex", tmp);
+            GameObject.Find("infoCaptionManager").GetComponent<infoCaptionManager>().ShowInfoCaption("New Accessory unlocked!");
+            GameObject.Find("hsSound").GetComponent<AudioSource>().Play();
+        }
+    }
+}

@@ -1,0 +1,14 @@
+using UnityEngine;
+
+/// <summary>
+/// Level-mode player; only sets the eyes animator and the mode flag on the base class.
+/// </summary>
+public class mainPlayerLevel : mainPlayer {
+
+	void Awake () {
+		// Throws if no child named "ojos" exists, since Find returns null.
+		anim = transform.Find ("ojos").GetComponent<Animator> ();
+		isPlayerLevel = true;
+	}
+	
+}
