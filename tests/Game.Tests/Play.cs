@@ -64,10 +64,11 @@ public class Play
 
 	public bool Printed(string line) { return lines.Contains(line); }
 
-	/// <summary>Loads versus and waits until the match is active, the players on the board.</summary>
+	/// <summary>Loads versus and runs frames up to the one where the match goes active.</summary>
 	public Play Match()
 	{
-		Load("versus").Do("wait 0.1\nbutton mainGameVersus.InitGame\nwait 15");
+		Load("versus").Do("wait 0.02\nbutton mainGameVersus.InitGame");
+		for (int i = 0; i < 1000 && !Get<mainGameVersus>().fPartidaActiva; i++) Engine.Frame();
 		Assert.True(Get<mainGameVersus>().fPartidaActiva);
 		return this;
 	}
