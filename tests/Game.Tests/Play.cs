@@ -2,6 +2,9 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Net;
+using System.Net.Http;
+using System.Net.Sockets;
 using InControl;
 using UnityEngine;
 using Xunit;
@@ -31,7 +34,23 @@ public class Play
 		sharedGameData.cScore = sharedGameData.iS = sharedGameData.iA = 0;
 		sharedGameData.fSkinAvailable = sharedGameData.fAcceAvailable = true;
 		Engine.print = lines.Add;
+		Board(ClosedPort());
 		Scenes.Register();
+	}
+
+	/// <summary>Points the game's HttpClient at a board server on this machine, as http_proxy does.</summary>
+	public static void Board(int port)
+	{
+		HttpClient.DefaultProxy = new WebProxy("http://127.0.0.1:" + port);
+	}
+
+	static int ClosedPort()
+	{
+		var l = new TcpListener(IPAddress.Loopback, 0);
+		l.Start();
+		int port = ((IPEndPoint)l.LocalEndpoint).Port;
+		l.Stop();
+		return port;
 	}
 
 	public Play Load(string scene)
@@ -64,12 +83,25 @@ public class Play
 
 	public bool Printed(string line) { return lines.Contains(line); }
 
+	/// <summary>Runs frames until the condition holds, at most the given seconds.</summary>
+	public Play Until(Func<bool> done, float seconds = 20)
+	{
+		for (int i = 0; i < seconds / Time.step && !done(); i++) Engine.Frame();
+		Assert.True(done());
+		return this;
+	}
+
+	/// <summary>Goes from versus to the solo scene and runs up to the frame where play goes active.</summary>
+	public Play Solo()
+	{
+		Load("versus").Do("wait 0.02\nbutton mainGameVersus.GoToSolo\nwait 2.02");
+		return Until(() => Get<mainGameSolo>().fPartidaActiva);
+	}
+
 	/// <summary>Loads versus and runs frames up to the one where the match goes active.</summary>
 	public Play Match()
 	{
 		Load("versus").Do("wait 0.02\nbutton mainGameVersus.InitGame");
-		for (int i = 0; i < 1000 && !Get<mainGameVersus>().fPartidaActiva; i++) Engine.Frame();
-		Assert.True(Get<mainGameVersus>().fPartidaActiva);
-		return this;
+		return Until(() => Get<mainGameVersus>().fPartidaActiva);
 	}
 }
