@@ -30,6 +30,7 @@ public class SoloTests
 		Assert.Contains("scene soloMenu", play.lines);
 		Assert.Equal(21, sharedGameData.cScore);
 		Assert.Equal("21", Text("currentScoreText"));
+		Assert.Empty(Engine.errors);
 	}
 
 	[Fact]

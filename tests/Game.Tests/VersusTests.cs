@@ -34,6 +34,7 @@ public class VersusTests
 		int k = int.Parse(skin.Substring(1));
 		for (int i = 0; i < k; i++) play.Do("button mainGameVersus.RightArrowSkin");
 		Assert.Equal("comida_" + k, GameObject.Find("playerSkin").GetComponent<UnityEngine.UI.Image>().sprite.name);
+		Assert.Empty(Engine.errors);
 	}
 
 	[Fact]
