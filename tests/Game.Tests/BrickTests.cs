@@ -29,6 +29,7 @@ public class BrickTests
 		Assert.Equal("story", Play.Find("brick(Clone)").GetComponent<brick>().skinID);
 		play.Do("trigger mainPlayerLevel(Clone) brick(Clone)\ntrigger mainPlayerLevel(Clone) brick(Clone)\ntrigger mainPlayerLevel(Clone) brick(Clone)\nwait 0.02");
 		Assert.Equal(18, Play.All("brick(Clone)").Length);
+		Assert.Equal(4, Play.Find("mainPlayerLevel(Clone)").GetComponent<mainPlayer>().cntGrow);
 		Assert.Equal(0, PlayerPrefs.GetInt("story"));
 		Assert.DoesNotContain(play.lines, l => l.Contains("unlocked"));
 	}

@@ -38,6 +38,9 @@ public class LevelTests
 		play.Until(() => Play.Get<mainGameLevel>().fPartidaActiva);
 		Assert.Equal("bricks_1", GameObject.Find("queen").transform.Find("body").GetComponent<SpriteRenderer>().sprite.name);
 		Assert.Equal(2, GameObject.FindGameObjectsWithTag("bug").Length);
+		Play.Find("mainPlayerLevel(Clone)").GetComponent<mainPlayer>().DoChiliCollision();
+		play.Do("press bite1\nwait 0.02\ntrigger flamePlayer(Clone) bugGreen(Clone)\nwait 0.02");
+		Assert.Single(GameObject.FindGameObjectsWithTag("bug"));
 		KillAllBugs(play);
 		play.Do("wait 1.1");
 		Assert.Equal(1, PlayerPrefs.GetInt("Lv1completed"));

@@ -173,6 +173,10 @@ public class VersusTests
 		P(1).Grow(10);
 		play.Do("trigger mainPlayerVs1(Clone) bugBlue(Clone)/horn");
 		Assert.Equal(6, P(1).cntGrow);
+		game.StartCoroutine(game.AddBrick(0, 8, 3, 0));
+		play.Do("wait 0.02\ncollide bugBlue(Clone) brick(Clone)");
+		Assert.Equal(new Vector3(7, 3, 0), blue.transform.position);
+		Assert.Equal(180, blue.transform.localEulerAngles.z);
 		play.Do("wait 5.1");
 		Assert.True(Play.Find("flameBug(Clone)").GetComponent<flame>().isBug);
 	}
