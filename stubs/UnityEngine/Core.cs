@@ -28,20 +28,12 @@ namespace UnityEngine
         public static implicit operator bool(Object o) { return o != null; }
         public override bool Equals(object o) { return o is Object other && this == other; }
         public override int GetHashCode() { return base.GetHashCode(); }
-        public override string ToString() { return name; }
 
         /// <summary>Takes effect at the end of the frame.</summary>
         public static void Destroy(Object o) { Destroy(o, 0); }
         public static void Destroy(Object o, float t)
         {
             if (o is not null) Engine.destroys.Add((o, Engine.now + t));
-        }
-
-        public static T Instantiate<T>(T original) where T : Object
-        {
-            if (original is null) throw new ArgumentException("The Object you want to instantiate is null.");
-            GameObject source = original as GameObject ?? ((Component)(Object)original).gameObject;
-            return Instantiate(original, source.transform.position, source.transform.rotation);
         }
 
         /// <summary>Copies the object with its children and its components' field values, names the
@@ -224,7 +216,7 @@ namespace UnityEngine
         }
     }
 
-    public class Transform : Component, IEnumerable
+    public class Transform : Component
     {
         internal Transform parentTransform;
         internal readonly List<Transform> children = new List<Transform>();
@@ -240,8 +232,6 @@ namespace UnityEngine
             foreach (Transform c in children.ToList())
                 foreach (GameObject o in c.Descendants()) yield return o;
         }
-
-        IEnumerator IEnumerable.GetEnumerator() { return children.GetEnumerator(); }
 
         /// <summary>Keeps the world position when the parent changes.</summary>
         public Transform parent
