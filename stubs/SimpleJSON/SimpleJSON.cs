@@ -49,22 +49,10 @@ namespace SimpleJSON
             }
         }
 
-        /// <summary>Items of an array or properties of an object; 0 for anything else.</summary>
+        /// <summary>Items of an array; 0 for anything else.</summary>
         public int Count
         {
-            get
-            {
-                if (element.ValueKind == JsonValueKind.Array)
-                    return element.GetArrayLength();
-                if (element.ValueKind == JsonValueKind.Object)
-                {
-                    int n = 0;
-                    foreach (JsonProperty p in element.EnumerateObject())
-                        n++;
-                    return n;
-                }
-                return 0;
-            }
+            get { return element.ValueKind == JsonValueKind.Array ? element.GetArrayLength() : 0; }
         }
 
         /// <summary>A string's text, a number's or boolean's literal text; "" for null, missing, objects and arrays.</summary>

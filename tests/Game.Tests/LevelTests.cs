@@ -102,6 +102,7 @@ public class LevelTests
 		KillAllBugs(play);
 		play.Do("wait 13.2");
 		Assert.Equal("scene level10", play.lines.FindLast(l => l.StartsWith("scene")));
+		Assert.Contains("isBlinking", GameObject.Find("queen").transform.Find("ojos").GetComponent<Animator>().triggers);
 		play.Do("wait 12");
 		Assert.Equal("scene map1", play.lines.FindLast(l => l.StartsWith("scene")));
 		Assert.Equal(1, PlayerPrefs.GetInt("Lv10completed"));
