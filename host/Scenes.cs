@@ -10,7 +10,7 @@ using UnityEngine.UI;
 
 public static class Scenes
 {
-	static readonly Dictionary<string, object> prefabs = new Dictionary<string, object>();
+	static readonly Dictionary<string, GameObject> prefabs = new Dictionary<string, GameObject>();
 
 	/// <summary>
 	/// A prefab: an object kept out of the scene, with its script, its tag and its tagged children
@@ -38,7 +38,8 @@ public static class Scenes
 			foreach (FieldInfo f in b.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance))
 			{
 				object v = overrides.FirstOrDefault(p => p.field == f.Name).value;
-				if (v != null || prefabs.TryGetValue(f.Name, out v)) f.SetValue(b, v);
+				if (v == null && prefabs.TryGetValue(f.Name, out GameObject prefab)) v = prefab;
+				if (v != null) f.SetValue(b, v);
 				else if (f.FieldType == typeof(Sprite)) f.SetValue(b, new Sprite { name = f.Name });
 			}
 	}
@@ -108,7 +109,7 @@ public static class Scenes
 			prefabs[p.Item1] = player;
 		}
 
-		foreach (GameObject o in prefabs.Values.Cast<GameObject>().Distinct().ToList())
+		foreach (GameObject o in prefabs.Values.Distinct().ToList())
 			Wire(o, ("prefFlame", o.CompareTag("bug") ? flameBug : flamePlayer));
 		Wire(flamePlayer);
 		Wire(flameBug);
