@@ -105,6 +105,8 @@ public static class Scenes
 		foreach (var p in new[] { ("mainPlayerVs1", typeof(mainPlayerVs)), ("mainPlayerVs2", typeof(mainPlayerVs)), ("mainPlayerSolo", typeof(mainPlayerSolo)), ("mainPlayerLevel", typeof(mainPlayerLevel)) })
 		{
 			GameObject player = Prefab(p.Item1, p.Item2, "mainPlayer", "body:body", "boca:boca");
+			// The mouth's collider starts off, as AbrirBoca leaves it; only a bite switches it on.
+			player.transform.Find("boca").gameObject.AddComponent<BoxCollider2D>().enabled = false;
 			Resources.assets["Prefabs/" + p.Item1] = player;
 			prefabs[p.Item1] = player;
 		}
@@ -116,11 +118,16 @@ public static class Scenes
 
 		Engine.scenes["splash"] = () => Add("splash", typeof(splash));
 		Engine.scenes["enterName"] = () => Add("enterName", typeof(enterName));
-		Engine.scenes["versus"] = () => Add("mainGameVersus", typeof(mainGameVersus), Bar(1), Bar(2),
-			("player1Pref", prefabs["mainPlayerVs1"]), ("player2Pref", prefabs["mainPlayerVs2"]),
-			("cubeGrassMaterial", new[] { new Material { name = "grass" }, new Material { name = "grassVersus" } }));
+		Engine.scenes["versus"] = () =>
+		{
+			Walls();
+			Add("mainGameVersus", typeof(mainGameVersus), Bar(1), Bar(2),
+				("player1Pref", prefabs["mainPlayerVs1"]), ("player2Pref", prefabs["mainPlayerVs2"]),
+				("cubeGrassMaterial", new[] { new Material { name = "grass" }, new Material { name = "grassVersus" } }));
+		};
 		Engine.scenes["solo"] = () =>
 		{
+			Walls();
 			Add("mainGameSolo", typeof(mainGameSolo), Bar(1), Bar(2), ("player1Pref", prefabs["mainPlayerSolo"]), ("player2Pref", prefabs["mainPlayerSolo"]));
 			for (int i = 1; i <= 3; i++) Add("row" + i, typeof(bonusRow)).tag = "row";
 		};
@@ -136,12 +143,23 @@ public static class Scenes
 			// The story boards mark their enemies with code 4, which the level scene's bombPref spawns.
 			Engine.scenes["level" + level] = () =>
 			{
+				Walls();
 				Add("myLevel", typeof(myLevel)).GetComponent<myLevel>().currentLevel = level;
 				Add("mainGameLevel", typeof(mainGameLevel), Bar(1), Bar(2), ("player1Pref", prefabs["mainPlayerLevel"]),
 					("player2Pref", prefabs["mainPlayerLevel"]), ("bombPref", prefabs["bugGreenPref"]));
 				Add("queen", typeof(levelQueen));
+				new GameObject("tryagain-label").AddComponent<CanvasGroup>().alpha = 0;
 			};
 		}
+	}
+
+	/// <summary>
+	/// The four walls just outside the 11 × 7 board, which stop dashes and turn bugs back.
+	/// </summary>
+	static void Walls()
+	{
+		foreach (Vector3 at in new[] { new Vector3(-1, 3, 0), new Vector3(11, 3, 0), new Vector3(5, -1, 0), new Vector3(5, 7, 0) })
+			new GameObject("wall") { tag = "wall" }.transform.position = at;
 	}
 
 	/// <summary>

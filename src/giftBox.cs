@@ -40,8 +40,9 @@ public class giftBox : MonoBehaviour {
     }
 
     void CheckUnlockables () {
-        // Aindex is 0 on a first session, so the first box unlocks index 1.
-        int tmp = PlayerPrefs.GetInt("Aindex");
+        // A missing Aindex counts as 1, since index 0 is free, so the first box raises it to 2 and
+        // unlocks index 1.
+        int tmp = PlayerPrefs.GetInt("Aindex", 1);
         if (tmp < accessoriesAmount) {
             tmp++;
             PlayerPrefs.SetInt("Aindex", tmp);

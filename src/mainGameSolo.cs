@@ -1125,7 +1125,6 @@ public class mainGameSolo : MonoBehaviour
 	{
 		yield return new WaitForSeconds (0.5f);
 
-		BugsToKill ();
 		DoBoard (currentLevel);
 
 

@@ -51,7 +51,7 @@ namespace UnityEngine
             File.WriteAllLines(Path, values.Select(p => p.Key + "=" + p.Value));
         }
 
-        public static int GetInt(string key) { return Values().TryGetValue(key, out string v) && int.TryParse(v, out int i) ? i : 0; }
+        public static int GetInt(string key, int defaultValue = 0) { return Values().TryGetValue(key, out string v) && int.TryParse(v, out int i) ? i : defaultValue; }
         public static void SetInt(string key, int value) { Set(key, value.ToString()); }
         public static string GetString(string key) { return Values().TryGetValue(key, out string v) ? v : ""; }
         public static void SetString(string key, string value) { Set(key, value); }

@@ -50,22 +50,6 @@ public class SoloTests
 	}
 
 	[Fact]
-	public void BugsToKillFollowTheLevel()
-	{
-		var play = new Play().Solo();
-		var game = Play.Get<mainGameSolo>();
-		Assert.Equal(3, game.bugsToKill);
-		int[] expected = { 3, 5, 5, 10, 3, 5, 21, 14, 21, 28 };
-		for (int lv = 1; lv <= 10; lv++)
-		{
-			game.currentLevel = lv;
-			game.StartCoroutine(game.CreateBoard());
-			play.Do("wait 0.52");
-			Assert.Equal(expected[lv - 1], game.bugsToKill);
-		}
-	}
-
-	[Fact]
 	public void TheForkWaveGrowsWithTheLevelUpToTwenty()
 	{
 		foreach (var (level, forks, seconds) in new[] { (1, 1, 10), (30, 20, 26) })
@@ -84,24 +68,25 @@ public class SoloTests
 	}
 
 	[Fact]
-	public void GiftsUnlockAccessoriesUpToTwentyNine()
+	public void EachGiftUnlocksTheNextAccessoryUpToTheLast()
 	{
-		var play = new Play();
+		var play = new Play().Solo().Until(() => Play.Find("gift(Clone)") != null);
+		for (int i = 0; i < 5; i++) play.Do("trigger mainPlayerSolo(Clone) gift(Clone)");
+		play.Load("versus").Do("wait 0.02\nbutton mainGameVersus.RightArrowAccesso");
+		Assert.Equal("a_1", GameObject.Find("playerAccesso").GetComponent<Image>().sprite.name);
 		PlayerPrefs.SetInt("Aindex", 28);
 		play.Solo();
 		var game = Play.Get<mainGameSolo>();
-		int before = GameObject.FindGameObjectsWithTag("gift").Length;
 		for (int n = 0; n < 2; n++)
 		{
-			game.StartCoroutine(game.AddGiftBox(0, 0, 3));
-			play.Do("wait 0.04");
+			if (n == 1) game.StartCoroutine(game.AddGiftBox(0, 0, 3));
+			play.Until(() => Play.Find("gift(Clone)") != null).Do("wait 0.04");
 			for (int i = 0; i < 5; i++) play.Do("trigger mainPlayerSolo(Clone) gift(Clone)");
 			play.Do("wait 0.02");
-			Assert.Equal(before, GameObject.FindGameObjectsWithTag("gift").Length);
+			Assert.Null(Play.Find("gift(Clone)"));
 			Assert.Equal(29, PlayerPrefs.GetInt("Aindex"));
 		}
-		Assert.Single(play.lines, "text infoCaptionText: New Accessory unlocked!");
-		foreach (GameObject g in GameObject.FindGameObjectsWithTag("gift")) Object.Destroy(g);
+		Assert.Equal(2, play.lines.Count(l => l == "text infoCaptionText: New Accessory unlocked!"));
 		game.StartCoroutine(game.CreateBoard());
 		play.Do("wait 4");
 		Assert.Empty(GameObject.FindGameObjectsWithTag("gift"));

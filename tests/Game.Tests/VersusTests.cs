@@ -20,7 +20,7 @@ public class VersusTests
 		foreach (GameObject b in GameObject.FindGameObjectsWithTag("brick").Where(b => b.GetComponent<brick>().skinID == skin))
 			b.GetComponent<brick>().Shrink(P(1).gameObject);
 
-		play.Do("trigger mainPlayerVs1(Clone) mainPlayerVs2(Clone)/boca\nwait 1");
+		play.Do("press bite2\nwait 0.02\ntrigger mainPlayerVs1(Clone) mainPlayerVs2(Clone)/boca\nwait 1");
 		Assert.False(game.fPartidaActiva);
 		Assert.Equal(0, game.player1Score);
 		Assert.Equal(1, game.player2Score);
@@ -50,6 +50,30 @@ public class VersusTests
 		Assert.True(mouth.enabled);
 		play.Do("wait 0.06");
 		Assert.False(mouth.enabled);
+	}
+
+	[Fact]
+	public void TheMouthEatsOnlyInsideTheBiteWindow()
+	{
+		var play = new Play().Match();
+		var game = Play.Get<mainGameVersus>();
+		game.StartCoroutine(game.AddBrick(0, 1, 3, 0));
+		play.Do("wait 0.04\ntrigger mainPlayerVs1(Clone)/boca brick(Clone)");
+		Assert.Equal(1, P(1).cntGrow);
+		play.Do("press bite1\nwait 0.02\ntrigger mainPlayerVs1(Clone)/boca brick(Clone)");
+		Assert.Equal(2, P(1).cntGrow);
+		play.Do("wait 0.06\ntrigger mainPlayerVs1(Clone)/boca brick(Clone)");
+		Assert.Equal(2, P(1).cntGrow);
+	}
+
+	[Fact]
+	public void AWallStopsADashOnTheEdgeCell()
+	{
+		var play = new Play().Match().Do("press R2\nwait 0.04");
+		Assert.True(P(2).transform.position.x > 10.2f);
+		play.Do("collide mainPlayerVs2(Clone) wall");
+		Assert.Equal(new Vector3(10, 3, 0), P(2).transform.position);
+		Assert.True(P(2).fAllowToMove);
 	}
 
 	[Fact]
@@ -87,9 +111,9 @@ public class VersusTests
 		Assert.Equal(50, P(1).cntGrow);
 		Assert.Contains("text mainPlayerVs1(Clone): 50", play.lines);
 		P(2).Grow(2);
-		play.Do("trigger mainPlayerVs2(Clone) mainPlayerVs1(Clone)/boca\nwait 0.02");
+		play.Do("press bite1\nwait 0.02\ntrigger mainPlayerVs2(Clone) mainPlayerVs1(Clone)/boca\nwait 0.1");
 		Assert.Equal(2, P(2).cntGrow);
-		play.Do("trigger mainPlayerVs2(Clone) mainPlayerVs1(Clone)/boca\nwait 0.02");
+		play.Do("press bite1\nwait 0.02\ntrigger mainPlayerVs2(Clone) mainPlayerVs1(Clone)/boca\nwait 0.1");
 		Assert.Equal(0, Count("mainPlayerVs2(Clone)"));
 	}
 
@@ -116,7 +140,7 @@ public class VersusTests
 		game.StartCoroutine(game.AddChili(0, 1, 2));
 		play.Do("wait 0.02\ntrigger mainPlayerVs1(Clone) bluePill(Clone)\ntrigger mainPlayerVs1(Clone) chili(Clone)\nwait 9.9");
 		play.lines.Clear();
-		play.Do("trigger mainPlayerVs1(Clone) mainPlayerVs2(Clone)/boca\npress bite1\nwait 0.02");
+		play.Do("press bite2\nwait 0.02\ntrigger mainPlayerVs1(Clone) mainPlayerVs2(Clone)/boca\npress bite1\nwait 0.02");
 		Assert.Contains("sound wrongSound", play.lines);
 		Assert.Equal(1, Count("mainPlayerVs1(Clone)"));
 		Assert.True(Play.Find("flamePlayer(Clone)").GetComponent<flame>().isP1);
@@ -184,7 +208,7 @@ public class VersusTests
 	[Fact]
 	public void BothSidesOutTogetherIsADraw()
 	{
-		var play = new Play().Match().Do("trigger mainPlayerVs1(Clone) mainPlayerVs2(Clone)/boca\ntrigger mainPlayerVs2(Clone) mainPlayerVs1(Clone)/boca\nwait 1");
+		var play = new Play().Match().Do("press bite1\npress bite2\nwait 0.02\ntrigger mainPlayerVs1(Clone) mainPlayerVs2(Clone)/boca\ntrigger mainPlayerVs2(Clone) mainPlayerVs1(Clone)/boca\nwait 1");
 		var game = Play.Get<mainGameVersus>();
 		Assert.Equal(1, game.player1Score);
 		Assert.Equal(1, game.player2Score);
