@@ -271,12 +271,12 @@ public class mainGameLevel : MonoBehaviour
             else if ((vMove1 > 0) && (fAllowMoveV1))
             {
                 fAllowMoveV1 = false;
-                DoMoveBottomPikunikus1();
+                DoMoveTopPikunikus1();
             }
             else if ((vMove1 < 0) && (fAllowMoveV1))
             {
                 fAllowMoveV1 = false;
-                DoMoveTopPikunikus1();
+                DoMoveBottomPikunikus1();
             }
             else if ((aBite1 > 0) && (fAllowB1))
             {

@@ -360,12 +360,10 @@ public class mainGameSolo : MonoBehaviour
 				DoMoveLeftPikunikus1 ();
 			} else if (deviceY > 0 && fAllowMoveV1) {
 				fAllowMoveV1 = false;
-				// Positive DPadY calls the bottom move and negative calls the top move; the
-				// pairing is kept as it stands.
-				DoMoveBottomPikunikus1 ();
+				DoMoveTopPikunikus1 ();
 			} else if (deviceY < 0 && fAllowMoveV1) {
 				fAllowMoveV1 = false;
-				DoMoveTopPikunikus1 ();
+				DoMoveBottomPikunikus1 ();
 			} else if (bite_device_value_1 > 0 && fAllowB1) {
 				fAllowB1 = false;
 				DoBiteOnAllPikunikus1 ();
@@ -1078,10 +1076,12 @@ public class mainGameSolo : MonoBehaviour
 
 		if (cntForBonusBoard >= 10) {
 
-			// The music is changed on every bonus board; StopMusic runs first so only one track
-			// plays.
+			// The music is changed on every bonus board unless muted; StopMusic runs first so only
+			// one track plays.
 			StopMusic ();
-			PlayMusic ();
+			if (!sharedGameData.fMute) {
+				PlayMusic ();
+			}
 
 			cntForBonusBoard = 0;
 			for (var i = 0; i < 11; i++) {

@@ -471,11 +471,11 @@ public class mainGameVersus : MonoBehaviour
                 //
                 if (dpy > 0f)
                 {
-                    DoMoveBottomPikunikus1();
+                    DoMoveTopPikunikus1();
                 }
                 else if (dpy < 0f)
                 {
-                    DoMoveTopPikunikus1();
+                    DoMoveBottomPikunikus1();
                 }
                     // bite was pressed with joystick: PS4 -> square ; XBOX->X
             } else if (button1 > 0f && fAllowB1 == true   )
@@ -539,11 +539,11 @@ public class mainGameVersus : MonoBehaviour
                 //
                 if (dpy2 > 0f )
                 {
-                    DoMoveBottomPikunikus2();
+                    DoMoveTopPikunikus2();
                 }
                 else if (dpy2 < 0f)
                 {
-                    DoMoveTopPikunikus2();
+                    DoMoveBottomPikunikus2();
                 }
 
                 //
@@ -1301,8 +1301,6 @@ public class mainGameVersus : MonoBehaviour
     //
     void PlaySoundMap()
     {
-        // Local state that is never assigned to the buttons in this method. Only MuteSound applies
-        // its spriteState.
         SpriteState spriteState = new SpriteState();
         if (sharedGameData.fMute == false)
         {
@@ -1324,6 +1322,8 @@ public class mainGameVersus : MonoBehaviour
             spriteState.highlightedSprite = spriteNotMusic;
             spriteState.pressedSprite = spriteMusicP;
         }
+        musicButton.spriteState = spriteState;
+        musicButtonVs.spriteState = spriteState;
     }
     //
     // id board with objects

@@ -857,7 +857,8 @@ public class mainPlayer : MonoBehaviour {
 		}
 		transform.Find ("boca").GetComponent<SpriteRenderer> ().enabled = true;
 
-
+		// The copied angle can be read back a little off, so it is rounded to whole degrees first.
+		initialRot = Mathf.Round (initialRot) % 360;
 		if (initialRot == 90) {
 			if (transform.position.x > 5f) {//right
 				GetComponent<Animation> ().Play ("spawned_right_top");
@@ -1263,7 +1264,7 @@ public class mainPlayer : MonoBehaviour {
 	}	
 
 	/// <summary>
-	/// -1 clears the accessory. Ids 4, 5 and 27 hide the eyes, and 4 and 5 also tag it "ojosAc" so
+	/// -1 clears the accessory. Ids 4, 5 and 27 hide the eyes, and also tag it "ojosAc" so
 	/// the spawn animation does not show the eyes again. Id 16 reorders the mouth and eyes so they
 	/// draw around it.
 	/// </summary>
@@ -1505,7 +1506,7 @@ public class mainPlayer : MonoBehaviour {
 			transform.Find ("ojos").GetComponent<SpriteRenderer> ().enabled = false;
 			accessoire.transform.localPosition = new Vector2 (0.256f, .301f);
 			accessoire.transform.localScale = new Vector2 (4.5f, 4.5f);
-			accessoire.transform.tag = "cuerpoAc";
+			accessoire.transform.tag = "ojosAc";
 			accessoire.GetComponent<SpriteRenderer>().sortingLayerName="faces";
 			accessoire.GetComponent<SpriteRenderer>().sortingOrder=4;
 			break;

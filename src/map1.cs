@@ -95,7 +95,11 @@ public class map1 : MonoBehaviour {
 
 	public void GoToMenu()
 	{
-		StartCoroutine (CoGoToMenu());
+		// The shared lock also stops the menu once a level has been chosen.
+		if (!fLevelSelected)
+		{
+			StartCoroutine (CoGoToMenu());
+		}
 	}
 
 	/// <summary>

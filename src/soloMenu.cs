@@ -107,7 +107,7 @@ public class soloMenu : MonoBehaviour
             ss.highlightedSprite = spriteNotMusic;
             ss.pressedSprite = spriteMusicP;
         }
-
+        musicButton.spriteState = ss;
     }
 
 

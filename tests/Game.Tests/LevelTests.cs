@@ -73,7 +73,9 @@ public class LevelTests
 	[Fact]
 	public void AWinNeedsNoBugsLeft()
 	{
-		var play = Level(new Play(), 1).Do("trigger mainPlayerLevel(Clone) bugGreen(Clone)\nwait 1.1");
+		var play = Level(new Play(), 1).Do("pad 1 0 1 0 0\nwait 0.1");
+		Assert.True(Play.Find("mainPlayerLevel(Clone)").transform.position.y > 3.5f);
+		play.Do("collide mainPlayerLevel(Clone) wall\ntrigger mainPlayerLevel(Clone) bugGreen(Clone)\nwait 1.1");
 		Assert.Single(GameObject.FindGameObjectsWithTag("bug"));
 		Assert.Equal(0, PlayerPrefs.GetInt("Lv1completed"));
 		play.Do("wait 3");

@@ -19,6 +19,9 @@ public class SoloTests
 	{
 		var play = new Play().Solo();
 		Assert.Equal(new Vector3(0, 3, 0), Play.Find("mainPlayerSolo(Clone)").transform.position);
+		play.Do("pad 1 0 1 0 0\nwait 0.1");
+		Assert.True(Play.Find("mainPlayerSolo(Clone)").transform.position.y > 3.5f);
+		play.Do("collide mainPlayerSolo(Clone) wall");
 		play.Do("trigger mainPlayerSolo(Clone) bugGreen(Clone)\nwait 1.1");
 		Assert.Equal("Lv : 2", Text("level"));
 		play.Until(() => Play.Find("fork(Clone)") != null);
@@ -47,6 +50,18 @@ public class SoloTests
 		Assert.Equal(0, GameObject.Find("bonusWrapper").GetComponent<CanvasGroup>().alpha);
 		game.CheckLevelWon(Vector3.zero, true);
 		Assert.Equal("177", Text("score"));
+	}
+
+	[Fact]
+	public void TheTenthBoardIsABonusBoardThatKeepsTheMusicMuted()
+	{
+		var play = new Play();
+		sharedGameData.fMute = true;
+		play.Solo();
+		var game = Play.Get<mainGameSolo>();
+		for (int i = 0; i < 9; i++) game.StartCoroutine(game.CreateBoard());
+		play.Do("wait 1");
+		Assert.DoesNotContain(play.lines, l => l.StartsWith("sound fondoSound"));
 	}
 
 	[Fact]

@@ -101,6 +101,8 @@ public class VersusTests
 		Assert.True(P(1).transform.position.x > 1.5f);
 		play.Do("pad 1 0 0 1 0\nwait 0.02");
 		Assert.True(P(1).transform.Find("boca").GetComponent<BoxCollider2D>().enabled);
+		play.Do("collide mainPlayerVs2(Clone) wall\npad 2 0 1 0 0\nwait 0.1");
+		Assert.True(P(2).transform.position.y > 3.5f);
 	}
 
 	[Fact]
