@@ -21,8 +21,7 @@ public class SoloTests
 		Assert.Equal(new Vector3(0, 3, 0), Play.Find("mainPlayerSolo(Clone)").transform.position);
 		play.Do("pad 1 0 1 0 0\nwait 0.1");
 		Assert.True(Play.Find("mainPlayerSolo(Clone)").transform.position.y > 3.5f);
-		play.Do("collide mainPlayerSolo(Clone) wall");
-		play.Do("trigger mainPlayerSolo(Clone) bugGreen(Clone)\nwait 1.1");
+		play.Do("collide mainPlayerSolo(Clone) wall\ntrigger mainPlayerSolo(Clone) bugGreen(Clone)\nwait 1.1");
 		Assert.Equal("Lv : 2", Text("level"));
 		play.Until(() => Play.Find("fork(Clone)") != null);
 		play.Do("untrigger mainPlayerSolo(Clone) fork(Clone)/tip\nwait 0.6");
