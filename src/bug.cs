@@ -40,20 +40,20 @@ public class bug : MonoBehaviour
         if (mainGameLevel.Get() == null)
         {
             int gRandom = Random.Range(0 ,3 );
-            int secretVar = 0;
+            int startAngle = 0;
             switch (gRandom)
             {
                 case 0:
-                    secretVar = 90;
+                    startAngle = 90;
                     break;
                 case 1:
-                    secretVar = -90;
+                    startAngle = -90;
                     break;
                 case 2:
-                    secretVar = 180;
+                    startAngle = 180;
                     break;
             }
-            transform.Rotate(new Vector3(0, 0, secretVar));
+            transform.Rotate(new Vector3(0, 0, startAngle));
         }
         else
         {
@@ -174,34 +174,34 @@ public class bug : MonoBehaviour
         if (other.gameObject.CompareTag("boca")) // si estaba comiendo, se asusta y vuelve a moverse
         {
             animFace.SetTrigger("sad");
-            Vector3 secPikunikuPos = other.transform.parent.transform.position;
-            Vector3 secPikunikuAngle1 = other.transform.parent.transform.localEulerAngles;
-            if (Mathf.Round(secPikunikuAngle1.z) == 0) // derecha
+            Vector3 pikunikuPos = other.transform.parent.transform.position;
+            Vector3 pikunikuAngle = other.transform.parent.transform.localEulerAngles;
+            if (Mathf.Round(pikunikuAngle.z) == 0) // derecha
             {
-                if (transform.position.x > secPikunikuPos.x)
+                if (transform.position.x > pikunikuPos.x)
                 {
-                    SnapToGridCustom(secPikunikuPos.x + 1, secPikunikuPos.y);
+                    SnapToGridCustom(pikunikuPos.x + 1, pikunikuPos.y);
                 }
             }
-            else if (Mathf.Round(secPikunikuAngle1.z) == 180) //izquierda
+            else if (Mathf.Round(pikunikuAngle.z) == 180) //izquierda
             {
-                if (transform.position.x < secPikunikuPos.x)
+                if (transform.position.x < pikunikuPos.x)
                 {
-                    SnapToGridCustom(secPikunikuPos.x - 1, secPikunikuPos.y);
+                    SnapToGridCustom(pikunikuPos.x - 1, pikunikuPos.y);
                 }
             }
-            else if (Mathf.Round(secPikunikuAngle1.z) == 90) //arriba
+            else if (Mathf.Round(pikunikuAngle.z) == 90) //arriba
             { 
-                if (transform.position.y > secPikunikuPos.y)
+                if (transform.position.y > pikunikuPos.y)
                 { 
-                    SnapToGridCustom(secPikunikuPos.x, secPikunikuPos.y + 1); 
+                    SnapToGridCustom(pikunikuPos.x, pikunikuPos.y + 1); 
                 }
             }
-            else if (Mathf.Round(secPikunikuAngle1.z) == 270) //abajo
+            else if (Mathf.Round(pikunikuAngle.z) == 270) //abajo
             {
-                if (transform.position.y < secPikunikuPos.y)
+                if (transform.position.y < pikunikuPos.y)
                 { 
-                    SnapToGridCustom(secPikunikuPos.x, secPikunikuPos.y - 1);
+                    SnapToGridCustom(pikunikuPos.x, pikunikuPos.y - 1);
                 }
             }
             StartCoroutine(StartMove(2));

@@ -63,9 +63,9 @@ public class fork : MonoBehaviour
         else
         {
             // With no player present, aims at a random cell from 0 to 5 on each axis.
-            int cntX = Random.Range(0, 6);
-            int cntY = Random.Range(0, 6);
-            return new Vector3(cntX, cntY, 0);
+            int rndX = Random.Range(0, 6);
+            int rndY = Random.Range(0, 6);
+            return new Vector3(rndX, rndY, 0);
         }
     }
 }

@@ -42,10 +42,10 @@ public class giftBox : MonoBehaviour {
     void CheckUnlockables () {
         // A missing Aindex counts as 1, since index 0 is free, so the first box raises it to 2 and
         // unlocks index 1.
-        int tmp = PlayerPrefs.GetInt("Aindex", 1);
-        if (tmp < accessoriesAmount) {
-            tmp++;
-            PlayerPrefs.SetInt("Aindex", tmp);
+        int aIndex = PlayerPrefs.GetInt("Aindex", 1);
+        if (aIndex < accessoriesAmount) {
+            aIndex++;
+            PlayerPrefs.SetInt("Aindex", aIndex);
             GameObject.Find("infoCaptionManager").GetComponent<infoCaptionManager>().ShowInfoCaption("New Accessory unlocked!");
             GameObject.Find("hsSound").GetComponent<AudioSource>().Play();
         }

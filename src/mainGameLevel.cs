@@ -49,7 +49,7 @@ public class mainGameLevel : MonoBehaviour
     private Coroutine coroutineLoseHeart;
     private Coroutine coroutineDoLevelCompleted;
     private Coroutine coroutineCheckLevelWon;
-    private Coroutine varCoInitLevelCutScene;
+    private Coroutine coroutineInitLevelCutScene;
 
     private bool fLevelCompleted;
 
@@ -114,44 +114,34 @@ public class mainGameLevel : MonoBehaviour
         cntBugsKilled = 0;
 
         // These HUD elements are rotated back to zero at the start of every level.
-        RectTransform sprite1 = GameObject.Find("p1icon").GetComponent<RectTransform>();
-        sprite1.rotation = Quaternion.Euler(0, 0, 0);
+        GameObject.Find("p1icon").GetComponent<RectTransform>().rotation = Quaternion.Euler(0, 0, 0);
 
 
-        RectTransform sprite2 = GameObject.Find("p1heart1").GetComponent<RectTransform>();
-        sprite2.rotation = Quaternion.Euler(0, 0, 0);
+        GameObject.Find("p1heart1").GetComponent<RectTransform>().rotation = Quaternion.Euler(0, 0, 0);
 
-        RectTransform sprite3 = GameObject.Find("p1heart2").GetComponent<RectTransform>();
-        sprite3.rotation = Quaternion.Euler(0, 0, 0);
+        GameObject.Find("p1heart2").GetComponent<RectTransform>().rotation = Quaternion.Euler(0, 0, 0);
 
-        RectTransform sprite4 = GameObject.Find("p1heart3").GetComponent<RectTransform>();
-        sprite4.rotation = Quaternion.Euler(0, 0, 0);
+        GameObject.Find("p1heart3").GetComponent<RectTransform>().rotation = Quaternion.Euler(0, 0, 0);
 
 
-        RectTransform sprite5 = GameObject.Find("poopBar1").GetComponent<RectTransform>();
-        sprite5.rotation = Quaternion.Euler(0, 0, 0);
+        GameObject.Find("poopBar1").GetComponent<RectTransform>().rotation = Quaternion.Euler(0, 0, 0);
 
 
-        RectTransform sprite6 = GameObject.Find("p2icon").GetComponent<RectTransform>();
-        sprite6.rotation = Quaternion.Euler(0, 0, 0);
+        GameObject.Find("p2icon").GetComponent<RectTransform>().rotation = Quaternion.Euler(0, 0, 0);
 
-        RectTransform sprite7 = GameObject.Find("p2heart1").GetComponent<RectTransform>();
-        sprite7.rotation = Quaternion.Euler(0, 0, 0);
+        GameObject.Find("p2heart1").GetComponent<RectTransform>().rotation = Quaternion.Euler(0, 0, 0);
 
-        RectTransform sprite8 = GameObject.Find("p2heart2").GetComponent<RectTransform>();
-        sprite8.rotation = Quaternion.Euler(0, 0, 0);
+        GameObject.Find("p2heart2").GetComponent<RectTransform>().rotation = Quaternion.Euler(0, 0, 0);
 
-        RectTransform sprite9 = GameObject.Find("p2heart3").GetComponent<RectTransform>();
-        sprite9.rotation = Quaternion.Euler(0, 0, 0);
+        GameObject.Find("p2heart3").GetComponent<RectTransform>().rotation = Quaternion.Euler(0, 0, 0);
 
 
-        RectTransform sprite10 = GameObject.Find("poopBar2").GetComponent<RectTransform>();
-        sprite10.rotation = Quaternion.Euler(0, 0, 0);
+        GameObject.Find("poopBar2").GetComponent<RectTransform>().rotation = Quaternion.Euler(0, 0, 0);
 
 
         Debug.Log("Here goes code for story secuence...");
 
-        varCoInitLevelCutScene = StartCoroutine(CoInitLevelCutScene(currentLevel));
+        coroutineInitLevelCutScene = StartCoroutine(CoInitLevelCutScene(currentLevel));
 
     }
 
@@ -325,7 +315,7 @@ public class mainGameLevel : MonoBehaviour
                 if(fOnCutScene)
                 {
                     fOnCutScene = false;
-                    StopCoroutine(varCoInitLevelCutScene);
+                    StopCoroutine(coroutineInitLevelCutScene);
                     GameObject.Find("cutScene-label").GetComponent<Animation>().Play("fadeOutPlayersUI");
                     GameObject.Find("winnerBackground").GetComponent<Animation>().Play("fadeLabelOut");
                     InitGame();
@@ -361,11 +351,11 @@ public class mainGameLevel : MonoBehaviour
 
     void DoMoveRightPikunikus1()
     {
-        GameObject[] group1;
-        group1 = GameObject.FindGameObjectsWithTag("mainPlayer");
-        if (group1 != null)
+        GameObject[] pikunikusArray;
+        pikunikusArray = GameObject.FindGameObjectsWithTag("mainPlayer");
+        if (pikunikusArray != null)
         {
-            foreach (GameObject pikunikus in group1)
+            foreach (GameObject pikunikus in pikunikusArray)
             {
                 if ("mainPlayerLevel(Clone)" == pikunikus.name)
                 {
@@ -559,8 +549,8 @@ public class mainGameLevel : MonoBehaviour
         {
             // With int arguments, Random.Range excludes the maximum. Delays are therefore whole
             // seconds from 0 to 4.
-            float ram = Random.Range(0, 5);
-            StartCoroutine(FireFireBall(ram));
+            float randomDelayTime = Random.Range(0, 5);
+            StartCoroutine(FireFireBall(randomDelayTime));
 
         }
 

@@ -544,10 +544,10 @@ public class mainGameSolo : MonoBehaviour
 
 	void DoAllBugsMove ()
 	{
-		GameObject[] pkArray = GameObject.FindGameObjectsWithTag ("bug");
-		if (pkArray != null) {
+		GameObject[] bugArray = GameObject.FindGameObjectsWithTag ("bug");
+		if (bugArray != null) {
 
-			foreach (GameObject item in pkArray) {
+			foreach (GameObject item in bugArray) {
 				item.GetComponent<bug> ().DoStartMove ();
 			}
 
@@ -720,9 +720,9 @@ public class mainGameSolo : MonoBehaviour
 	{
 
 		// A missing key reads as 0, so the first run stores 1.
-		int nP = PlayerPrefs.GetInt ("cntPlays");
-		nP++;
-		PlayerPrefs.SetInt ("cntPlays", nP);
+		int cntPlays = PlayerPrefs.GetInt ("cntPlays");
+		cntPlays++;
+		PlayerPrefs.SetInt ("cntPlays", cntPlays);
 
 	}//END of setnumplay
 
@@ -862,9 +862,9 @@ public class mainGameSolo : MonoBehaviour
 		yield return new WaitForSeconds (waitTime);
 
 		// The int overload gives whole x positions 1 to 9.
-		float getRndPosition = Random.Range (1, 10);
+		float rndX = Random.Range (1, 10);
 
-		Instantiate (prefFirework, new Vector3 (getRndPosition, -2, 0), Quaternion.Euler (0, 0, 0));
+		Instantiate (prefFirework, new Vector3 (rndX, -2, 0), Quaternion.Euler (0, 0, 0));
 
 
 	}//END of FireFireBall
@@ -980,10 +980,10 @@ public class mainGameSolo : MonoBehaviour
 			board [Random.Range (1, 11), Random.Range (0, 7)] = 2;
 		}
 
-		int p = PlayerPrefs.GetInt ("Aindex");
+		int aIndex = PlayerPrefs.GetInt ("Aindex");
 		// A gift is placed only while the saved "Aindex" is below 29; a missing key reads as 0, so
 		// a gift appears.
-		if (p < 29) {
+		if (aIndex < 29) {
 			board [Random.Range (1, 11), Random.Range (0, 7)] = 9;
 		}
 

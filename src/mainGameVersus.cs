@@ -942,10 +942,9 @@ public class mainGameVersus : MonoBehaviour
     //
     public void SetNumPlays()
     {
-        int num = 0;
-        num = PlayerPrefs.GetInt("cntPlays");
-        num++;
-        PlayerPrefs.SetInt("cntPlays", num);
+        int cntPlays = PlayerPrefs.GetInt("cntPlays");
+        cntPlays++;
+        PlayerPrefs.SetInt("cntPlays", cntPlays);
     }
     /// <summary>
     /// Runs at 2 s into CoDoMenuOut. It counts the play, hides the menu, picks a background and
@@ -1096,9 +1095,9 @@ public class mainGameVersus : MonoBehaviour
         yield return new WaitForSeconds(waitTime);
 
         // Gives a whole number from 1 to 9, used as the x position across the board width.
-        float rndY = UnityEngine.Random.Range(1, 10);
+        float rndX = UnityEngine.Random.Range(1, 10);
 
-        Instantiate(prefFirework, new Vector3(rndY, -2f, 0f), Quaternion.Euler(0f, 0f, 0f));
+        Instantiate(prefFirework, new Vector3(rndX, -2f, 0f), Quaternion.Euler(0f, 0f, 0f));
 
     }
     //
@@ -1412,7 +1411,7 @@ public class mainGameVersus : MonoBehaviour
         //
         // select brick character
         //
-        int k2 = UnityEngine.Random.Range(0, 42);
+        int rndBrick = UnityEngine.Random.Range(0, 42);
         //
         // draw bricks with a delay
         //
@@ -1424,7 +1423,7 @@ public class mainGameVersus : MonoBehaviour
                 switch (board[i, j])
                 {
                     case 1:
-                        StartCoroutine(AddBrick(waitTime, i, j, k2));
+                        StartCoroutine(AddBrick(waitTime, i, j, rndBrick));
                         waitTime += 0.05f;
                         break;
                     case 2:
@@ -2461,13 +2460,13 @@ public class mainGameVersus : MonoBehaviour
         //
         // Character Set
         //
-        string csu = "abcdefghijklmnopqrstuvwxyz0123456789";
+        string charSet = "abcdefghijklmnopqrstuvwxyz0123456789";
         for (int i = 0; i < 10; i++)
         {
             //
             // append leter 2 iD
             //
-            id += csu[UnityEngine.Random.Range(0, csu.Length)];
+            id += charSet[UnityEngine.Random.Range(0, charSet.Length)];
         }
         //
         // save iD 2 player prefs

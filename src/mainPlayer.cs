@@ -684,8 +684,8 @@ public class mainPlayer : MonoBehaviour {
 
 			if (isPlayerVs) {
 
-				foreach(GameObject jelouu in playersArray){
-					if ("mainPlayerVs1(Clone)" == jelouu.name) {
+				foreach(GameObject player in playersArray){
+					if ("mainPlayerVs1(Clone)" == player.name) {
 						lenght_P1 += 1;
 					} else {
 						lenght_P2 += 1;
@@ -1626,8 +1626,8 @@ public class mainPlayer : MonoBehaviour {
 
 			pikunikusArray = GameObject.FindGameObjectsWithTag ("mainPlayer");
 
-			foreach(GameObject jelouu in pikunikusArray){
-				if ("mainPlayerVs1(Clone)" == jelouu.name) {
+			foreach(GameObject player in pikunikusArray){
+				if ("mainPlayerVs1(Clone)" == player.name) {
 					lenghtP1 += 1;
 				} else {
 					lenghtP2 += 1;

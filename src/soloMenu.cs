@@ -263,13 +263,13 @@ public class soloMenu : MonoBehaviour
         GameObject.Find("bestScoreText").GetComponent<Text>().text = PlayerPrefs.GetInt("hScore").ToString();
 
         //Update the number of coins in our user
-        int temp = PlayerPrefs.GetInt("coins");
+        int coins = PlayerPrefs.GetInt("coins");
         // Every score is added to coins, new best or not. For example, 120 coins and a score of 35
         // leave 155.
-        temp += s;
-        PlayerPrefs.SetInt("coins", temp);
+        coins += s;
+        PlayerPrefs.SetInt("coins", coins);
 
-        GameObject.Find("coins-text").GetComponent<Text>().text = "x " + temp;
+        GameObject.Find("coins-text").GetComponent<Text>().text = "x " + coins;
     }
 
     /// <summary>
@@ -392,8 +392,7 @@ public class soloMenu : MonoBehaviour
 
         if (wwwA.error == null)
         {
-            string tempWwwA = wwwA.text;
-            string[] fetchedDataString = tempWwwA.Split(new string[] { "|" }, StringSplitOptions.None);
+            string[] fetchedDataString = wwwA.text.Split(new string[] { "|" }, StringSplitOptions.None);
 
 
             //Case in which the name isnt in the leaderboard
