@@ -318,14 +318,14 @@ public class bug : MonoBehaviour
     void SnapToGridCustom(float x,float y)
     {
         fMove = false;
-        transform.position = new Vector3((int)(Mathf.RoundToInt(x)), (int)(Mathf.RoundToInt(y)), 0);
+        transform.position = new Vector3(Mathf.RoundToInt(x), Mathf.RoundToInt(y), 0);
         animBody.SetBool("walk", false);
     }
     void SnapToGrid()
     {
         fMove = false;
-        var x = (int)(Mathf.RoundToInt(transform.position.x));
-        var y = (int)(Mathf.RoundToInt(transform.position.y));
+        var x = Mathf.RoundToInt(transform.position.x);
+        var y = Mathf.RoundToInt(transform.position.y);
         transform.position = new Vector3(x, y, 0);
         animBody.SetBool("walk", false);
     }

@@ -228,8 +228,8 @@ public class mainGameLevel : MonoBehaviour
             Control1 = InputManager.Devices[0];
             hMove1 = Control1.DPadX;
             vMove1 = Control1.DPadY;
-            aBite1 = (float)Control1.Action1; // x or a
-            aPoop1 = (float)Control1.Action3; // y or y
+            aBite1 = Control1.Action1; // x or a
+            aPoop1 = Control1.Action3; // y or y
         }
 
 

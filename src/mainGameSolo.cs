@@ -318,8 +318,8 @@ public class mainGameSolo : MonoBehaviour
 			Control1 = InputManager.Devices [0];
 			deviceX = Control1.DPadX;
 			deviceY = Control1.DPadY;
-			bite_device_value_1 = (float)Control1.Action1;
-			poop_device_value_1 = (float)Control1.Action3;
+			bite_device_value_1 = Control1.Action1;
+			poop_device_value_1 = Control1.Action3;
 		}//END IF
 
 

@@ -202,27 +202,27 @@ public class mainGameVersus : MonoBehaviour
             // The sprite dictionaries are static and survive scene reloads. The Count check keeps
             // the loads to once per process, because Dictionary.Add throws on a name that is
             // already present.
-            Sprite[] pp = (Sprite[])Resources.LoadAll<Sprite>("sprites/comida");
+            Sprite[] pp = Resources.LoadAll<Sprite>("sprites/comida");
             foreach (var o in pp)
             {
                 sharedGameData.dictSprites.Add(o.name, o);
             }
-            Sprite[] pp2 = (Sprite[])Resources.LoadAll<Sprite>("sprites/comidaLocked");
+            Sprite[] pp2 = Resources.LoadAll<Sprite>("sprites/comidaLocked");
             foreach (var o in pp2)
             {
                 sharedGameData.dictSpritesL.Add(o.name, o);
             }
-            Sprite[] pp3 = (Sprite[])Resources.LoadAll<Sprite>("sprites/a");
+            Sprite[] pp3 = Resources.LoadAll<Sprite>("sprites/a");
             foreach (var o in pp3)
             {
                 sharedGameData.dictSpritesAc.Add(o.name, o);
             }
-            Sprite[] pp4 = (Sprite[])Resources.LoadAll<Sprite>("sprites/aLocked");
+            Sprite[] pp4 = Resources.LoadAll<Sprite>("sprites/aLocked");
             foreach (var o in pp4)
             {
                 sharedGameData.dictSpritesAcL.Add(o.name, o);
             }
-            Sprite[] pp5 = (Sprite[])Resources.LoadAll<Sprite>("sprites/bricks");
+            Sprite[] pp5 = Resources.LoadAll<Sprite>("sprites/bricks");
             foreach (var o in pp5)
             {
                 sharedGameData.dictSpritesBricks.Add(o.name, o);
@@ -384,8 +384,8 @@ public class mainGameVersus : MonoBehaviour
             Control1 = InputManager.Devices[0];
             dpx    = Control1.DPadX;
             dpy    = Control1.DPadY;
-            button1 = (float)Control1.Action1;
-            button3 = (float)Control1.Action3;
+            button1 = Control1.Action1;
+            button3 = Control1.Action3;
         }
         else if (InputManager.Devices.Count > 1)
         {
@@ -393,12 +393,12 @@ public class mainGameVersus : MonoBehaviour
             Control2 = InputManager.Devices[1];
             dpx = Control1.DPadX;
             dpy = Control1.DPadY;
-            button1 = (float)Control1.Action1;
-            button3 = (float)Control1.Action3;
+            button1 = Control1.Action1;
+            button3 = Control1.Action3;
             dpx2 = Control2.DPadX;
             dpy2 = Control2.DPadY;
-            button12 = (float)Control2.Action1;
-            button32 = (float)Control2.Action3;
+            button12 = Control2.Action1;
+            button32 = Control2.Action3;
         }
         //
         // am I on the air?
